@@ -160,14 +160,8 @@ public partial class gameSystem {
                     this.drawString_sub(app, str, 480, 288, 9);
                     this.drawString_sub(app, "If this occurs, please contact PRIRITEC's support team using", 480, 314, 9);
                     this.drawString_sub(app, "the ”Contact” button on the title screen to resolve the issue.", 480, 340, 9);
-                    // In English this OK window and its text are drawn twice: once here and again
-                    // after the if/else. Both draws use the same position.
-                    this.draw_win_cur_area(app, 138, 420, 684, 80, 0x4008, 4, 100, 14);
-                    this.__setColor(app, 0xffff00);
-                    this.drawString_sub(app, "OK", 480, 448, 9);
                 }
-                // The OK button is drawn for both languages at the spot the English branch already
-                // used.
+                // The OK button is drawn once for both languages.
                 this.draw_win_cur_area(app, 138, 420, 684, 80, 0x4008, 4, 100, 14);
                 this.__setColor(app, 0xffff00);
                 if (this.japan) {
@@ -503,11 +497,11 @@ public partial class gameSystem {
                                 this.__setColor(app, 0x7f0000);
                             }
                             if (this.japan) {
-                                // Each row shows the price for selOpt, not for its own index, so
-                                // all four rows show the same cost.
-                                this.drawString_sub(app, string.Format("一回{0}ＡＭＰ消費", this.get_str_large_num(app, this.gatya_price_tbl[app.selOpt], 1)), 480, 216 + idx_grp * 90, 9);
+                                // Each row shows the price of its own type, idx_grp + 1, like its
+                                // name.
+                                this.drawString_sub(app, string.Format("一回{0}ＡＭＰ消費", this.get_str_large_num(app, this.gatya_price_tbl[idx_grp + 1], 1)), 480, 216 + idx_grp * 90, 9);
                             } else {
-                                this.drawString_sub(app, string.Format("Cost: {0} AMP", this.get_str_large_num(app, this.gatya_price_tbl[app.selOpt], 1)), 480, 216 + idx_grp * 90, 9);
+                                this.drawString_sub(app, string.Format("Cost: {0} AMP", this.get_str_large_num(app, this.gatya_price_tbl[idx_grp + 1], 1)), 480, 216 + idx_grp * 90, 9);
                             }
                         }
                     }
@@ -704,7 +698,7 @@ public partial class gameSystem {
                                     }
                                     row++;
                                 }
-                                row = (row + 1) / 3 * 3;
+                                row = (row + 2) / 3 * 3;
                             }
                         } else {
                             if (this.japan) {
