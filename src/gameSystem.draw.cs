@@ -146,7 +146,7 @@ public partial class gameSystem
     }
 
     private void draw_ptn(GameLib app, int ptn, int x, int y) {
-        this.req_set("ptn", x, y, app.all_ptn[ptn * 4 + 2], app.all_ptn[ptn * 4 + 3], 0, 0, 100, ptn, null);
+        this.draw_ptn_sub2(app, ptn, x, y, 100, 100, 0, 100);
     }
 
     private void draw_ptn_sub2(GameLib app, int ptn, int x, int y, int zoom_x, int zoom_y, int rot, int alpha, params int[] opt) {
