@@ -35,7 +35,7 @@ public class GameLib
     public int[] kakin_hensu = new int[1];
     // odds page: weapon counts, four rarities for each of four list blocks
     public int[] shop_price_list = new int[4 * 4];
-    // odds page: weapon ids, KEY_DIR_6 for each of four list blocks
+    // odds page: weapon ids, 12 for each of four list blocks
     public int[] have_item_list = new int[4 * 12];
     public int[] have_item_num = new int[320];
     public string[] code_put_work_str = new string[1];

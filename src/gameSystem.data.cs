@@ -1,21 +1,16 @@
 public partial class gameSystem
 {
     /* 定数 */
-    const int KEY_DIR_1 = 27;             // help line 1
     const int KEY_DIR_2 = 2;
-    const int KEY_DIR_4 = 40;             // page bar y
-    const int KEY_DIR_6 = 12;             // weapons in a list block
-    const int KEY_DIR_14 = 28;            // label below a button's top; event picture files
-    const int KEY_DIR_15 = 29;            // odds page line
-    const int KEY_DIR_16 = 30;            // no character; lottery help line
+    const int KEY_DIR_4 = 40;
+    const int KEY_DIR_14 = 28;            // first event picture file
+    const int KEY_DIR_16 = 30;            // no character
     const int KEY_DIR_17 = 31;            // sys_save: lottery skip
     const int KEY_DIR_18 = 0;             // background window type
-    const int KEY_DIR_22 = 36;            // page bar mark step
     const int KEY_DIR_25 = 0;             // menu_sel: play
     const int KEY_DIR_26 = 1;             // menu_sel: play again
-    const int KEY_DIR_ASTER = 53;         // help line 2; sys_save: shop visited
-    const int KEY_DIR_ANA_ALL = 50;       // greyed alpha; arrow touch box
-    const int KEY_ALL_WORK_IDX = 105;     // help line 4; row step of a 4-row group list
+    const int KEY_DIR_ASTER = 53;         // sys_save: shop visited
+    const int KEY_ALL_WORK_IDX = 105;
     const int KEY_DIR_SC_UP = 20;         // touch key: previous page
     const int KEY_DIR_SC_DN = 21;         // touch key: next page
     const int SYS_KEY_BUTTON_OFF = 0x40;  // cptDrw: portraits shown

@@ -172,9 +172,9 @@ public partial class gameSystem {
                 return;
             }
             // The number of group rows comes from selMax. With exactly 5 rows they are 90 pixels
-            // apart; any other count uses KEY_ALL_WORK_IDX as the step.
+            // apart; any other count uses 105 as the step.
             num_scp = app.selMax;
-            scp = ((num_scp == 5) ? 90 : KEY_ALL_WORK_IDX);
+            scp = ((num_scp == 5) ? 90 : 105);
             sct = 135;
             for (idx_grp = 0; idx_grp < num_scp; idx_grp++) {
                 // Row y is the top plus the index times the step. For example, with 5 rows row 2
@@ -200,7 +200,7 @@ public partial class gameSystem {
                     // This clears every flag except 0x4000 and puts back the base value 8, so a
                     // greyed row that is also selected still shows the cursor.
                     wint = 8 | (wint & 0x4000);
-                    scsp = KEY_DIR_ANA_ALL;
+                    scsp = 50;
                 }
                 if (this.japan) {
                     str = grp_str_tbl[idx_grp];
@@ -225,7 +225,7 @@ public partial class gameSystem {
                 // The last argument is the touch key id: 14 plus the row index. While a dialog is
                 // open it is 0, so the rows cannot be tapped.
                 this.draw_win_cur_area(app, 138, yy, 684, 80, wint, scs, scsp, (app.dialogFlg == 0) ? 14 + idx_grp : 0);
-                this.drawString_sub(app, str, 480, yy + KEY_DIR_14, 9);
+                this.drawString_sub(app, str, 480, yy + 28, 9);
             }
             this.__setColor(app, 0xffffff);
             this.setShadowColor(app, 0);
@@ -233,31 +233,31 @@ public partial class gameSystem {
             // the holding-limit message instead of the usual help for that row.
             if (app.selGrp == 2 && this.sint_get(app, app.kakin_hensu, 0) >= 13000) {
                 if (this.japan) {
-                    this.drawString_sub(app, "ＡＭＰ（アスディバインメナスポイント）の", 480, KEY_DIR_1, 9);
-                    this.drawString_sub(app, "所持制限を超えています。ＡＭＰを消費した後、", 480, KEY_DIR_ASTER, 9);
+                    this.drawString_sub(app, "ＡＭＰ（アスディバインメナスポイント）の", 480, 27, 9);
+                    this.drawString_sub(app, "所持制限を超えています。ＡＭＰを消費した後、", 480, 53, 9);
                     this.drawString_sub(app, "新たにＡＭＰをご購入ください。", 480, 79, 9);
                 } else {
-                    this.drawString_sub(app, "You have too many AMP (Asdivine Menace Points)!", 480, KEY_DIR_1, 9);
-                    this.drawString_sub(app, "Please use some before trying to purchase more.", 480, KEY_DIR_ASTER, 9);
+                    this.drawString_sub(app, "You have too many AMP (Asdivine Menace Points)!", 480, 27, 9);
+                    this.drawString_sub(app, "Please use some before trying to purchase more.", 480, 53, 9);
                     this.drawString_sub(app, "", 480, 79, 9);
                 }
             } else if (this.japan) {
                 // The help tables hold three lines per group, so group g uses entries g*3 to
                 // g*3+2. Any row index used here needs all three entries in the table.
-                this.drawString_sub(app, help_str_tbl[app.selGrp * 3], 480, KEY_DIR_1, 9);
+                this.drawString_sub(app, help_str_tbl[app.selGrp * 3], 480, 27, 9);
                 // For groups 2 and up, the second and third help lines are drawn in red. The first
                 // line stays white.
                 if (app.selGrp > 1) {
                     this.__setColor(app, 0xff0000);
                 }
-                this.drawString_sub(app, help_str_tbl[app.selGrp * 3 + 1], 480, KEY_DIR_ASTER, 9);
+                this.drawString_sub(app, help_str_tbl[app.selGrp * 3 + 1], 480, 53, 9);
                 this.drawString_sub(app, help_str_tbl[app.selGrp * 3 + 2], 480, 79, 9);
             } else {
-                this.drawString_sub(app, help_str_tbl_e[app.selGrp * 3], 480, KEY_DIR_1, 9);
+                this.drawString_sub(app, help_str_tbl_e[app.selGrp * 3], 480, 27, 9);
                 if (app.selGrp > 1) {
                     this.__setColor(app, 0xff0000);
                 }
-                this.drawString_sub(app, help_str_tbl_e[app.selGrp * 3 + 1], 480, KEY_DIR_ASTER, 9);
+                this.drawString_sub(app, help_str_tbl_e[app.selGrp * 3 + 1], 480, 53, 9);
                 this.drawString_sub(app, help_str_tbl_e[app.selGrp * 3 + 2], 480, 79, 9);
             }
             return;
@@ -404,16 +404,16 @@ public partial class gameSystem {
                 if (app.selItm == 0) {
                     this.__setColor(app, 0xffffff);
                     if (this.japan) {
-                        this.drawString_sub(app, "たるもふ危機一髪は武器ランクと１つ以上の効果が", 480, KEY_DIR_1, 9);
-                        this.drawString_sub(app, "ランダムに付与された様々な武器がもらえます。", 480, KEY_DIR_ASTER, 9);
+                        this.drawString_sub(app, "たるもふ危機一髪は武器ランクと１つ以上の効果が", 480, 27, 9);
+                        this.drawString_sub(app, "ランダムに付与された様々な武器がもらえます。", 480, 53, 9);
                         this.drawString_sub(app, "【武器選抜】で挑戦すると、より良いものが当たります。", 480, 79, 9);
-                        this.drawString_sub(app, "たるもふの種類を選んだ後、セーブ画面に移行します。", 480, KEY_ALL_WORK_IDX, 9);
+                        this.drawString_sub(app, "たるもふの種類を選んだ後、セーブ画面に移行します。", 480, 105, 9);
                         this.drawString_sub(app, "セーブをした後にたるもふ危機一髪の画面に移行します。", 480, 152, 9);
                     } else {
-                        this.drawString_sub(app, "Playing Barrel Busters allows the party to receive weapons", 480, KEY_DIR_1, 9);
-                        this.drawString_sub(app, "with random ranks and effects.", 480, KEY_DIR_ASTER, 9);
+                        this.drawString_sub(app, "Playing Barrel Busters allows the party to receive weapons", 480, 27, 9);
+                        this.drawString_sub(app, "with random ranks and effects.", 480, 53, 9);
                         this.drawString_sub(app, "The higher the level challenged, the better the weapons.", 480, 79, 9);
-                        this.drawString_sub(app, "After selecting a level, the game will move to the save screen.", 480, KEY_ALL_WORK_IDX, 9);
+                        this.drawString_sub(app, "After selecting a level, the game will move to the save screen.", 480, 105, 9);
                         this.drawString_sub(app, "Once the game is saved, Barrel Busters can be played.", 480, 152, 9);
                     }
                     for (idx_grp = 0; idx_grp < 4; idx_grp++) {
@@ -439,12 +439,12 @@ public partial class gameSystem {
                     // other value lists four AMP-paid types.
                     if (app.kakin_gatya_flg == 1) {
                         if (this.japan) {
-                            this.drawString_sub(app, "ゲーム中で手に入るたるもふチケット一枚で", 480, KEY_DIR_1, 9);
-                            this.drawString_sub(app, "１回たるもふ危機一髪【雑草】を試すことができます。", 480, KEY_DIR_ASTER, 9);
+                            this.drawString_sub(app, "ゲーム中で手に入るたるもふチケット一枚で", 480, 27, 9);
+                            this.drawString_sub(app, "１回たるもふ危機一髪【雑草】を試すことができます。", 480, 53, 9);
                             this.drawString_sub(app, "", 480, 79, 9);
                         } else {
-                            this.drawString_sub(app, "Level C barrels can be tested for 1 Buster Ticket.", 480, KEY_DIR_1, 9);
-                            this.drawString_sub(app, "", 480, KEY_DIR_ASTER, 9);
+                            this.drawString_sub(app, "Level C barrels can be tested for 1 Buster Ticket.", 480, 27, 9);
+                            this.drawString_sub(app, "", 480, 53, 9);
                             this.drawString_sub(app, "", 480, 79, 9);
                         }
                         scs = 4;
@@ -465,11 +465,11 @@ public partial class gameSystem {
                         }
                     } else {
                         if (this.japan) {
-                            this.drawString_sub(app, "ＡＭＰを消費して挑戦します。", 480, KEY_DIR_1, 9);
-                            this.drawString_sub(app, "ストーリーを進めるとより強いものに変更されます。", 480, KEY_DIR_ASTER, 9);
+                            this.drawString_sub(app, "ＡＭＰを消費して挑戦します。", 480, 27, 9);
+                            this.drawString_sub(app, "ストーリーを進めるとより強いものに変更されます。", 480, 53, 9);
                         } else {
-                            this.drawString_sub(app, "Uses AMP to play.", 480, KEY_DIR_1, 9);
-                            this.drawString_sub(app, "As the story progresses, better weapons can be obatined.", 480, KEY_DIR_ASTER, 9);
+                            this.drawString_sub(app, "Uses AMP to play.", 480, 27, 9);
+                            this.drawString_sub(app, "As the story progresses, better weapons can be obatined.", 480, 53, 9);
                         }
                         for (idx_grp = 0; idx_grp < 4; idx_grp++) {
                             scs = 0;
@@ -493,7 +493,7 @@ public partial class gameSystem {
                             this.__setColor(app, 0xff0000);
                             // scsp is always 100 here, so the dim red colour is never chosen in
                             // this loop.
-                            if (scsp == KEY_DIR_ANA_ALL) {
+                            if (scsp == 50) {
                                 this.__setColor(app, 0x7f0000);
                             }
                             if (this.japan) {
@@ -542,12 +542,12 @@ public partial class gameSystem {
                     this.setShadowColor(app, 0);
                     for (idx_grp = 0; idx_grp < this.gatya_help.Length; idx_grp++) {
                         if (this.japan) {
-                            // Each help line is placed KEY_DIR_16 pixels below the one before it,
+                            // Each help line is placed 30 pixels below the one before it,
                             // starting at y 76. The loop runs over gatya_help.Length, so the
                             // English table needs at least as many entries.
-                            this.drawString_sub(app, this.gatya_help[idx_grp], 480, 76 + idx_grp * KEY_DIR_16, 9);
+                            this.drawString_sub(app, this.gatya_help[idx_grp], 480, 76 + idx_grp * 30, 9);
                         } else {
-                            this.drawString_sub(app, this.e_gatya_help[idx_grp], 480, 76 + idx_grp * KEY_DIR_16, 9);
+                            this.drawString_sub(app, this.e_gatya_help[idx_grp], 480, 76 + idx_grp * 30, 9);
                         }
                     }
                 } else if (app.selItm == 4) {
@@ -560,9 +560,9 @@ public partial class gameSystem {
                     // While a flick jump is pending (menu_flick_jump_idx at 0 or above), the page
                     // bar shows the target page with no offset.
                     if (app.menu_flick_jump_idx >= 0) {
-                        this.page_window_draw(app, 480, KEY_DIR_4, KEY_DIR_14, KEY_DIR_22, num_scp, app.menu_flick_jump_idx, 0, 960);
+                        this.page_window_draw(app, 480, 40, 28, 36, num_scp, app.menu_flick_jump_idx, 0, 960);
                     } else {
-                        this.page_window_draw(app, 480, KEY_DIR_4, KEY_DIR_14, KEY_DIR_22, num_scp, app.itemIdxSta, app.menu_pos_add_x, 960);
+                        this.page_window_draw(app, 480, 40, 28, 36, num_scp, app.itemIdxSta, app.menu_pos_add_x, 960);
                     }
                     for (idx_grp = 0; idx_grp < 5; idx_grp++) {
                         scs = 0;
@@ -602,7 +602,7 @@ public partial class gameSystem {
                     this.__setColor(app, 0xffffff);
                     this.setShadowColor(app, 0);
                     page = app.itemIdxSta;
-                    page_ofs = page * KEY_DIR_6;
+                    page_ofs = page * 12;
                     for (idx_page = 0; idx_page < page_cnt; idx_page++) {
                         ww = _sx + app.menu_pos_add_x;
                         // A positive swipe offset means the earlier page comes in from the left,
@@ -612,7 +612,7 @@ public partial class gameSystem {
                         // neighbouring page.
                         if (app.menu_flick_jump_idx >= 0 && idx_page > 0) page = app.menu_flick_jump_idx;
                         else page += idx_page * page_dir;
-                        page_ofs = page * KEY_DIR_6;
+                        page_ofs = page * 12;
                         // Each extra page is placed one screen width (960) to the side. For
                         // example, page 1 with direction -1 is drawn at ww - 960.
                         ww += 960 * (idx_page * page_dir);
@@ -630,7 +630,7 @@ public partial class gameSystem {
                             // 1 rather than the page number.
                             if (app.selOdr != 0) {
                                 sii = app.selOdr - 1;
-                                sxx = sii * KEY_DIR_6;
+                                sxx = sii * 12;
                             }
                             row = 0;
                             item_ofs = 0;
@@ -640,9 +640,9 @@ public partial class gameSystem {
                                 if (app.shop_price_list[sii * 4 + idx_grp] > 0) {
                                     this.__setColor(app, 0xffff00);
                                     if (this.japan) {
-                                        this.drawString_sub(app, "出現確率【" + this.get_str_large_num(app, this.gatya_rare_tbl[0][app.selOpt][idx_grp], 1) + "％】", ww + 536, ofy2 + 102 + row / 2 * KEY_DIR_15 + idx_grp * KEY_DIR_15, 9);
+                                        this.drawString_sub(app, "出現確率【" + this.get_str_large_num(app, this.gatya_rare_tbl[0][app.selOpt][idx_grp], 1) + "％】", ww + 536, ofy2 + 102 + row / 2 * 29 + idx_grp * 29, 9);
                                     } else {
-                                        this.drawString_sub(app, "Rate: 【" + this.get_str_large_num(app, this.gatya_rare_tbl[0][app.selOpt][idx_grp], 1) + "％】", ww + 536, ofy2 + 102 + row / 2 * KEY_DIR_15 + idx_grp * KEY_DIR_15, 9);
+                                        this.drawString_sub(app, "Rate: 【" + this.get_str_large_num(app, this.gatya_rare_tbl[0][app.selOpt][idx_grp], 1) + "％】", ww + 536, ofy2 + 102 + row / 2 * 29 + idx_grp * 29, 9);
                                     }
                                     // row counts cells in a two-column grid. The rate header takes
                                     // a full line, which is two cells, then the item names fill
@@ -654,9 +654,9 @@ public partial class gameSystem {
                                             // have_item_list is used here as a list of weapon ids.
                                             // item_ofs keeps counting across all four rarities, so
                                             // the lists of each rarity are read one after another.
-                                            this.drawString_sub(app, this.item_nam_tbl[(int)app.have_item_list[sxx + item_ofs]], ww + 376 + row % 2 * 320, ofy2 + 102 + row / 2 * KEY_DIR_15 + idx_grp * KEY_DIR_15, 9);
+                                            this.drawString_sub(app, this.item_nam_tbl[(int)app.have_item_list[sxx + item_ofs]], ww + 376 + row % 2 * 320, ofy2 + 102 + row / 2 * 29 + idx_grp * 29, 9);
                                         } else {
-                                            this.drawString_sub(app, this.e_item_nam_tbl[(int)app.have_item_list[sxx + item_ofs]], ww + 376 + row % 2 * 320, ofy2 + 102 + row / 2 * KEY_DIR_15 + idx_grp * KEY_DIR_15, 9);
+                                            this.drawString_sub(app, this.e_item_nam_tbl[(int)app.have_item_list[sxx + item_ofs]], ww + 376 + row % 2 * 320, ofy2 + 102 + row / 2 * 29 + idx_grp * 29, 9);
                                         }
                                         row++;
                                         item_ofs++;
@@ -681,9 +681,9 @@ public partial class gameSystem {
                             for (idx_grp = 0; idx_grp < this.gatya_op_tbl[app.selOpt].Length; idx_grp++) {
                                 this.__setColor(app, 0xffff00);
                                 if (this.japan) {
-                                    this.drawString_sub(app, "付与確率【" + this.get_str_large_num(app, this.gatya_rare_tbl[1][app.selOpt][idx_grp], 1) + "％】", ww + 536, ofy2 + 102 + row / 3 * KEY_DIR_15 + idx_grp * KEY_DIR_15, 9);
+                                    this.drawString_sub(app, "付与確率【" + this.get_str_large_num(app, this.gatya_rare_tbl[1][app.selOpt][idx_grp], 1) + "％】", ww + 536, ofy2 + 102 + row / 3 * 29 + idx_grp * 29, 9);
                                 } else {
-                                    this.drawString_sub(app, "Rate: 【" + this.get_str_large_num(app, this.gatya_rare_tbl[1][app.selOpt][idx_grp], 1) + "％】", ww + 536, ofy2 + 102 + row / 3 * KEY_DIR_15 + idx_grp * KEY_DIR_15, 9);
+                                    this.drawString_sub(app, "Rate: 【" + this.get_str_large_num(app, this.gatya_rare_tbl[1][app.selOpt][idx_grp], 1) + "％】", ww + 536, ofy2 + 102 + row / 3 * 29 + idx_grp * 29, 9);
                                 }
                                 row += 3;
                                 this.__setColor(app, 0xffffff);
@@ -692,9 +692,9 @@ public partial class gameSystem {
                                         // Effect ids start at 1, so one is subtracted to index the
                                         // name table. An id of 0 in gatya_op_tbl would read index
                                         // -1.
-                                        this.drawString_sub(app, this.add_para_name[this.gatya_op_tbl[app.selOpt][idx_grp][idx_item] - 1], ww + 536 - 200 + row % 3 * 200, ofy2 + 102 + row / 3 * KEY_DIR_15 + idx_grp * KEY_DIR_15, 9);
+                                        this.drawString_sub(app, this.add_para_name[this.gatya_op_tbl[app.selOpt][idx_grp][idx_item] - 1], ww + 536 - 200 + row % 3 * 200, ofy2 + 102 + row / 3 * 29 + idx_grp * 29, 9);
                                     } else {
-                                        this.drawString_sub(app, this.e_add_para_name[this.gatya_op_tbl[app.selOpt][idx_grp][idx_item] - 1], ww + 536 - 200 + row % 3 * 200, ofy2 + 102 + row / 3 * KEY_DIR_15 + idx_grp * KEY_DIR_15, 9);
+                                        this.drawString_sub(app, this.e_add_para_name[this.gatya_op_tbl[app.selOpt][idx_grp][idx_item] - 1], ww + 536 - 200 + row % 3 * 200, ofy2 + 102 + row / 3 * 29 + idx_grp * 29, 9);
                                     }
                                     row++;
                                 }
@@ -707,8 +707,8 @@ public partial class gameSystem {
                                 this.drawString_sub(app, "付与されるレア度", ww + 400 + 260, ofy2 + 76, 9);
                                 this.__setColor(app, 0xffffff);
                                 for (idx_grp = 0; idx_grp < this.gatya_atk_tbl[app.selOpt].Length; idx_grp++) {
-                                    this.drawString_sub(app, this.gatya_rare_str_tbl[idx_grp], ww + 400 + 260, ofy2 + 76 + KEY_DIR_15 + idx_grp * KEY_DIR_15, 9);
-                                    this.drawString_sub(app, string.Format("＋{0}", this.get_str_large_num(app, this.gatya_atk_tbl[app.selOpt][idx_grp], 1)), ww + 400, ofy2 + 76 + KEY_DIR_15 + idx_grp * KEY_DIR_15, 9);
+                                    this.drawString_sub(app, this.gatya_rare_str_tbl[idx_grp], ww + 400 + 260, ofy2 + 76 + 29 + idx_grp * 29, 9);
+                                    this.drawString_sub(app, string.Format("＋{0}", this.get_str_large_num(app, this.gatya_atk_tbl[app.selOpt][idx_grp], 1)), ww + 400, ofy2 + 76 + 29 + idx_grp * 29, 9);
                                 }
                                 this.__setColor(app, 0xffff00);
                                 this.drawString_sub(app, "付与される効果の数値", ww + 400, ofy2 + 76 + 174, 9);
@@ -719,8 +719,8 @@ public partial class gameSystem {
                                 this.drawString_sub(app, "Rarity: ", ww + 400 + 260, ofy2 + 76, 9);
                                 this.__setColor(app, 0xffffff);
                                 for (idx_grp = 0; idx_grp < this.gatya_atk_tbl[app.selOpt].Length; idx_grp++) {
-                                    this.drawString_sub(app, this.e_gatya_rare_str_tbl[idx_grp], ww + 400 + 260, ofy2 + 76 + KEY_DIR_15 + idx_grp * KEY_DIR_15, 9);
-                                    this.drawString_sub(app, string.Format("+{0}", this.get_str_large_num(app, this.gatya_atk_tbl[app.selOpt][idx_grp], 1)), ww + 400, ofy2 + 76 + KEY_DIR_15 + idx_grp * KEY_DIR_15, 9);
+                                    this.drawString_sub(app, this.e_gatya_rare_str_tbl[idx_grp], ww + 400 + 260, ofy2 + 76 + 29 + idx_grp * 29, 9);
+                                    this.drawString_sub(app, string.Format("+{0}", this.get_str_large_num(app, this.gatya_atk_tbl[app.selOpt][idx_grp], 1)), ww + 400, ofy2 + 76 + 29 + idx_grp * 29, 9);
                                 }
                                 this.__setColor(app, 0xffff00);
                                 this.drawString_sub(app, "Effects' values: ", ww + 400, ofy2 + 76 + 174, 9);
@@ -731,8 +731,8 @@ public partial class gameSystem {
                             // gatya_op_lv_tbl[selOpt] needs at least as many entries as
                             // gatya_rare_tbl[2][selOpt].
                             for (idx_grp = 0; idx_grp < this.gatya_rare_tbl[2][app.selOpt].Length; idx_grp++) {
-                                this.drawString_sub(app, this.get_str_large_num(app, this.gatya_rare_tbl[2][app.selOpt][idx_grp], 1) + "％", ww + 400 + 260, ofy2 + 76 + 203 + idx_grp * KEY_DIR_15, 9);
-                                this.drawString_sub(app, string.Format("{0}", this.get_str_large_num(app, this.gatya_op_lv_tbl[app.selOpt][idx_grp], 1)), ww + 400, ofy2 + 76 + 203 + idx_grp * KEY_DIR_15, 9);
+                                this.drawString_sub(app, this.get_str_large_num(app, this.gatya_rare_tbl[2][app.selOpt][idx_grp], 1) + "％", ww + 400 + 260, ofy2 + 76 + 203 + idx_grp * 29, 9);
+                                this.drawString_sub(app, string.Format("{0}", this.get_str_large_num(app, this.gatya_op_lv_tbl[app.selOpt][idx_grp], 1)), ww + 400, ofy2 + 76 + 203 + idx_grp * 29, 9);
                             }
                         }
                     }
@@ -758,14 +758,14 @@ public partial class gameSystem {
                     // The page arrows move by sysTim / 4 % 4, which bobs them 0 to 3 pixels. Each
                     // arrow also registers a touch key for its area.
                     this.draw_ptn_sub2(app, 328, 10 - app.sysTim / 4 % 4, 250, 100, 100, 0, 70, 100, 0, 0, 0, 0, 0, 0);
-                    this.sys_key_req(KEY_DIR_SC_UP, 10, 245, KEY_DIR_ANA_ALL, KEY_DIR_ANA_ALL, 1, 2);
+                    this.sys_key_req(KEY_DIR_SC_UP, 10, 245, 50, 50, 1, 2);
                     this.draw_ptn_sub2(app, 329, 900 + app.sysTim / 4 % 4, 250, 100, 100, 0, 70, 100, 0, 0, 0, 0, 0, 0);
-                    this.sys_key_req(KEY_DIR_SC_DN, 895, 245, KEY_DIR_ANA_ALL, KEY_DIR_ANA_ALL, 1, 2);
+                    this.sys_key_req(KEY_DIR_SC_DN, 895, 245, 50, 50, 1, 2);
                 } else if (app.selItm == 5 || app.selItm == 6) {
                     if (this.japan) {
-                        this.drawString_sub(app, "たるもふ中････", 480, KEY_DIR_ASTER, 9);
+                        this.drawString_sub(app, "たるもふ中････", 480, 53, 9);
                     } else {
-                        this.drawString_sub(app, "Playing...", 480, KEY_DIR_ASTER, 9);
+                        this.drawString_sub(app, "Playing...", 480, 53, 9);
                     }
                     if (app.selItm == 6) {
                         this.fillRectRGB(0, 0, 960, 640, 0x7f000000, 0, 1);
