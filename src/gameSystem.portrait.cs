@@ -143,7 +143,7 @@ public partial class gameSystem
                 }
                 else{
                     // This branch is never reached, since num below 11 is always 10 or less here.
-                    app.bupPosY[pos] = (short)USER_KEY_BUTTON_MAX;
+                    app.bupPosY[pos] = USER_KEY_BUTTON_MAX;
                 }
             }
             else{
@@ -152,7 +152,7 @@ public partial class gameSystem
                 app.bupPosY[pos] = 0;
             }
 
-            app.cptDrw |= (short)SYS_KEY_BUTTON_OFF;
+            app.cptDrw |= SYS_KEY_BUTTON_OFF;
         }
         else{   /* ERASE REQUESTED */
 
@@ -189,7 +189,7 @@ public partial class gameSystem
                 return;
             }
         }
-        app.cptDrw &= (short)(~(SYS_KEY_BUTTON_OFF));
+        app.cptDrw &= ~SYS_KEY_BUTTON_OFF;
     }
 
     /// <summary>

@@ -274,10 +274,7 @@ public partial class gameSystem {
                         this.drawStringCenter("Point purchases will be confirmed once saved.", 480, 200);
                         this.drawStringCenter(string.Empty, 480, 224);
                     }
-                    // idx_grp is reused here only to hold the window flags (8 with the highlight
-                    // bit) for the single button.
-                    idx_grp = 0x4008;
-                    this.draw_win_cur_area(app, 138, 320, 684, 80, idx_grp, 4, 100, 14);
+                    this.draw_win_cur_area(app, 138, 320, 684, 80, 0x4008, 4, 100, 14);
                     this.__setColor(app, 0xffff00);
                     this.setShadowColor(app, 0);
                     if (this.japan) {
@@ -350,19 +347,16 @@ public partial class gameSystem {
                         this.drawStringCenter("キャンセルしました｡", 480, 174);
                         this.__setColor(app, 0xffff00);
                         this.setHutiColor(app, 0);
-                        // scs is reused here as a text style argument, not as a cursor size.
-                        scs = 5;
-                        this.drawString_sub(app, "アイテムの購入は", 480, 250, scs);
-                        this.drawString_sub(app, "キャンセルされました｡", 480, 274, scs);
+                        this.drawString_sub(app, "アイテムの購入は", 480, 250, 5);
+                        this.drawString_sub(app, "キャンセルされました｡", 480, 274, 5);
                     } else {
                         this.__setColor(app, 0xffffff);
                         this.drawStringCenter("Data save canceled.", 480, 150);
                         this.drawStringCenter(string.Empty, 480, 174);
                         this.__setColor(app, 0xffff00);
                         this.setHutiColor(app, 0);
-                        scs = 5;
-                        this.drawString_sub(app, "Item purchase canceled.", 480, 250, scs);
-                        this.drawString_sub(app, string.Empty, 480, 274, scs);
+                        this.drawString_sub(app, "Item purchase canceled.", 480, 250, 5);
+                        this.drawString_sub(app, string.Empty, 480, 274, 5);
                     }
                     this.draw_win_cur_area(app, 138, 420, 684, 80, 0x4008, 4, 100, 14);
                     this.__setColor(app, 0xffff00);
@@ -447,13 +441,11 @@ public partial class gameSystem {
                             this.drawString_sub(app, "", 480, 53, 9);
                             this.drawString_sub(app, "", 480, 79, 9);
                         }
-                        scs = 4;
-                        wint = 0x4008;
                         this.__setColor(app, 0xffff00);
                         this.setShadowColor(app, 0);
                         // While the confirm prompt (genFlg) or a dialog is open, the key id is 0,
                         // so the button underneath cannot be tapped.
-                        this.draw_win_cur_area(app, 138, 290, 684, 80, wint, scs, 100, (app.genFlg == 0 && app.dialogFlg == 0) ? 14 : 0);
+                        this.draw_win_cur_area(app, 138, 290, 684, 80, 0x4008, 4, 100, (app.genFlg == 0 && app.dialogFlg == 0) ? 14 : 0);
                         if (this.japan) {
                             this.drawString_sub(app, "たるもふ危機一髪【雑草】を試す！", 480, 304, 9);
                             this.__setColor(app, 0xff0000);
@@ -591,7 +583,7 @@ public partial class gameSystem {
                     // slides in. The layer and clipping are reset after the loop.
                     if (app.menu_pos_add_x != 0) {
                         this.req_flush(1);
-                        this.g2d_req_init(this.layer_zoom[this.cam_layer], (float)(230 + screen_ofx), (float)(ofy - screen_ofy), 730f, 640f, 365f, 320f);
+                        this.g2d_req_init(this.layer_zoom[this.cam_layer], 230 + screen_ofx, ofy - screen_ofy, 730f, 640f, 365f, 320f);
                         this.clip_enable_flg = false;
                         // This shifts the coordinates back by the layer origin, so positions
                         // written in screen space still line up inside the layer.
@@ -602,7 +594,6 @@ public partial class gameSystem {
                     this.__setColor(app, 0xffffff);
                     this.setShadowColor(app, 0);
                     page = app.itemIdxSta;
-                    page_ofs = page * 12;
                     for (idx_page = 0; idx_page < page_cnt; idx_page++) {
                         ww = _sx + app.menu_pos_add_x;
                         // A positive swipe offset means the earlier page comes in from the left,
@@ -654,9 +645,9 @@ public partial class gameSystem {
                                             // have_item_list is used here as a list of weapon ids.
                                             // item_ofs keeps counting across all four rarities, so
                                             // the lists of each rarity are read one after another.
-                                            this.drawString_sub(app, this.item_nam_tbl[(int)app.have_item_list[sxx + item_ofs]], ww + 376 + row % 2 * 320, ofy2 + 102 + row / 2 * 29 + idx_grp * 29, 9);
+                                            this.drawString_sub(app, this.item_nam_tbl[app.have_item_list[sxx + item_ofs]], ww + 376 + row % 2 * 320, ofy2 + 102 + row / 2 * 29 + idx_grp * 29, 9);
                                         } else {
-                                            this.drawString_sub(app, this.e_item_nam_tbl[(int)app.have_item_list[sxx + item_ofs]], ww + 376 + row % 2 * 320, ofy2 + 102 + row / 2 * 29 + idx_grp * 29, 9);
+                                            this.drawString_sub(app, this.e_item_nam_tbl[app.have_item_list[sxx + item_ofs]], ww + 376 + row % 2 * 320, ofy2 + 102 + row / 2 * 29 + idx_grp * 29, 9);
                                         }
                                         row++;
                                         item_ofs++;
@@ -806,9 +797,9 @@ public partial class gameSystem {
                             if (this.japan) {
                                 // gatya_rare picks both the rarity name and the icon pattern (380
                                 // + rarity). The name tables need one entry for each rarity value.
-                                this.drawString_sub(app, "【" + this.gatya_rare_str_tbl[(int)app.gatya_rare] + "】", 480, 227, 9);
+                                this.drawString_sub(app, "【" + this.gatya_rare_str_tbl[app.gatya_rare] + "】", 480, 227, 9);
                             } else {
-                                this.drawString_sub(app, "【" + this.e_gatya_rare_str_tbl[(int)app.gatya_rare] + "】", 480, 227, 9);
+                                this.drawString_sub(app, "【" + this.e_gatya_rare_str_tbl[app.gatya_rare] + "】", 480, 227, 9);
                             }
                             this.draw_ptn(app, 380 + app.gatya_rare, 58, 286);
                             this.__setColor(app, 0xffffff);
