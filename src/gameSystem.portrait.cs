@@ -43,7 +43,7 @@ public partial class gameSystem
     private void bup_set(GameLib app, int num, int pos){
         int lp;
         int work = 255;
-        int tmp;
+        int old_num;
         int pos_sub = 0;
 
 
@@ -51,7 +51,7 @@ public partial class gameSystem
 
         if(num != 0){
             work = num - 1;
-            tmp = app.bupNum[pos];
+            old_num = app.bupNum[pos];
 
             if(num < 11){
                 app.bupNum[pos] = bup_num_tbl[work][0];
@@ -72,7 +72,7 @@ public partial class gameSystem
                 if(num <= 10){
                     // The image is replaced only when the table entry changes, so two numbers
                     // sharing an entry keep the loaded image.
-                    if(tmp != app.bupNum[pos]){
+                    if(old_num != app.bupNum[pos]){
                         image_delete(app, 4 + pos);
 
                         if(num <= 1){
